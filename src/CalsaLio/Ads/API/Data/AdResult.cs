@@ -1,0 +1,12 @@
+namespace CalsaLio.Ads.API.Data
+{
+    /// <summary>
+    /// Declares how a shown advert ended.
+    /// </summary>
+    public enum AdResult
+    {
+        Finished,
+        Skipped,
+        Failed
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace KittySlinger
+{
+    public class RotatorComponent : MonoBehaviour
+    {
+        [SerializeField]
+        private float _rotationSpeed;
+
+        private float _timer;
+
+        private void Start()
+        {
+            _timer = 0;
+        }
+
+        private void Update()
+        {
+            _timer += Time.deltaTime;
+            // Multiplying by the elapsed time makes the spin speed grow steadily the longer the
+            // object exists.
+            transform.Rotate(Vector3.forward * _rotationSpeed * _timer * Time.deltaTime);
+        }
+    }
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI.Extensions
+{
+	/// <summary>
+	/// Auto or Manual navigation.
+	/// </summary>
+	public enum NavigationMode
+	{
+		Auto,
+		Manual
+	}
+}

@@ -1,0 +1,9 @@
+namespace strange.extensions.command.api
+{
+	/// A list of Command components
+	public enum CommandKeys
+    {
+        //Pool of commands
+        COMMAND_POOL = 0
+    }
+}
