@@ -4,15 +4,10 @@ using DG.Tweening;
 using H.Games.Template.Tutorial;
 using CalsaLio.API;
 using CalsaLio.Ads;
-using CalsaLio.Analytics;
-using CalsaLio.Analytics.CustomEvents;
 using CalsaLio.Config;
 using CalsaLio.Utils;
-using MyCustomEnums;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Serialization;
-using Logger = CalsaLio.Utils.Logger;
 using PlayerPrefs = CalsaLio.Utils.PlayerPrefs.HPlayerPrefs;
 using Random = UnityEngine.Random;
 
@@ -395,22 +390,5 @@ namespace KittySlinger
             leftArrow.TurnOffAll();
             rightArrow.TurnOffAll();
         }
-    }
-
-
-    public class GamePauseEvent : UnityEvent<bool>
-    {
-    }
-    
-    public class NewScoreReached : UnityEvent<int>
-    {
-    }
-    
-    public class ShowTutorialHand : UnityEvent<bool>
-    {
-    }
-
-    public class GameContinueForAdEvent : UnityEvent<int>
-    {
     }
 }

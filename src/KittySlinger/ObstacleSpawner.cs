@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CalsaLio.API;
-using CalsaLio.Extensions;
 using CalsaLio.Utils;
 using CalsaLio.Utils.MinMaxRange;
 using UnityEngine;

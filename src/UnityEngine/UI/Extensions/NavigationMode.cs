@@ -1,5 +1,4 @@
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI.Extensions
 {

@@ -1,5 +1,4 @@
 using strange.extensions.pool.impl;
-using strange.framework.api;
 
 namespace strange.extensions.command.api
 {

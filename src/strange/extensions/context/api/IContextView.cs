@@ -1,5 +1,4 @@
 using strange.extensions.mediation.api;
-using strange.framework.api;
 
 namespace strange.extensions.context.api
 {

@@ -1,4 +1,3 @@
-using strange.extensions.injector.api;
 
 namespace strange.extensions.implicitBind.api
 {

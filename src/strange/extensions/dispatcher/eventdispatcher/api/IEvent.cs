@@ -1,4 +1,3 @@
-using strange.framework.api;
 
 namespace strange.extensions.dispatcher.eventdispatcher.api
 {

@@ -1,0 +1,9 @@
+namespace CalsaLio.Audio.API
+{
+    /// <summary>
+    /// Sound effects the framework knows by name.
+    /// </summary>
+    public enum SfxType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CalsaLio.Config
+{
+    /// <summary>
+    /// Raised when a config changes.
+    /// </summary>
+    public class OnConfigChangeSignal
+    {
+    }
+}

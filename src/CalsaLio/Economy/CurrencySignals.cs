@@ -1,0 +1,9 @@
+namespace CalsaLio.Economy.Currency
+{
+    /// <summary>
+    /// Raised when the soft currency changes.
+    /// </summary>
+    public class OnSoftCurrencySignal
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace CalsaLio.Leaderboards.API.Signals
+{
+    /// <summary>
+    /// Raised when the leaderboard changes.
+    /// </summary>
+    public class OnLeaderboardChangeSignal
+    {
+    }
+}
