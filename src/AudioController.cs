@@ -79,8 +79,9 @@ public class AudioController : HSingleton<AudioController>
 
     private void PlayMusic(MusicData musicData)
     {
-        // This replaces musicSource with whatever source the call returns, and it plays
-        // currentMusicClip rather than a clip taken from musicData.
+        // This replaces musicSource with whatever source the call returns, playing a clip
+        // picked at random from musicData.
+        currentMusicClip   = musicData.Clips[Random.Range(0, musicData.Clips.Count)];
         musicSource        = HApi.Gameplay.PlayMusic(currentMusicClip);
         musicSource.volume = musicData.Volume;
         musicSource.pitch  = musicData.DefaultPitch;
@@ -105,6 +106,7 @@ public class AudioController : HSingleton<AudioController>
         // The source is created lazily on first fade-in and reused afterwards.
         if (musicSource == null)
         {
+            currentMusicClip = gameplayMusicData.Clips[Random.Range(0, gameplayMusicData.Clips.Count)];
             musicSource = HApi.Gameplay.PlayMusic(currentMusicClip);
         }
 

@@ -281,9 +281,9 @@ namespace KittySlinger
                     _playerPresenter.AddForce(_movement.HorizontalDrawbackStrength, drawBack, _world.UpSideDownForceAdjustment);
                     _playerPresenter.TweakRotationDirection(_movement.RotationSpeed);
 
-                    // With infinite ammo this still counts down below zero; the infinite flag lets
-                    // the shot through anyway.
-                    _currentClipSize--;
+                    // With infinite ammo the count stops at zero; the infinite flag lets the shot
+                    // through anyway.
+                    _currentClipSize = Mathf.Max(0, _currentClipSize - 1);
                     _ammoPresenter.PopAmmo(_currentClipSize);
                     // The clip starts blinking as a warning once three or fewer shots remain.
                     _ammoPresenter.ToggleBlinking(_currentClipSize <= 3);
