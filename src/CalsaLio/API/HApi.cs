@@ -76,7 +76,11 @@ namespace CalsaLio.API
             public static AudioSource PlayMusic(AudioClip clip)
             {
                 if (_musicSource == null)
+                {
+                    // Starts silent, for the game to fade it in.
                     _musicSource = new GameObject("Music").AddComponent<AudioSource>();
+                    _musicSource.volume = 0;
+                }
                 _musicSource.clip = clip;
                 _musicSource.Play();
                 return _musicSource;
