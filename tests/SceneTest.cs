@@ -118,6 +118,9 @@ namespace KittySlinger.Tests
 
         protected static T[] All<T>(Transform parent) => parent.GetComponentsInChildren<T>();
 
+        protected static Bullet[] Bullets() =>
+            GameObject.FindGameObjectsWithTag("Untagged").Select(o => o.GetComponent<Bullet>()).Where(b => b != null).ToArray();
+
         protected static IEnumerable<GameObject> Named(string name) =>
             GameObject.FindGameObjectsWithTag("Untagged").Where(o => o.name == name);
 

@@ -11,9 +11,6 @@ namespace KittySlinger.Tests
     /// </summary>
     public class ShootingTests : SceneTest
     {
-        private static Bullet[] Bullets() =>
-            GameObject.FindGameObjectsWithTag("Untagged").Select(o => o.GetComponent<Bullet>()).Where(b => b != null).ToArray();
-
         [Fact]
         public void ATapFiresABulletDownTheCatsUpAndTheRecoilPushesIt()
         {
