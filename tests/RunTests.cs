@@ -59,6 +59,8 @@ namespace KittySlinger.Tests
         [Fact]
         public void AFallEndsTheRunSavesTheScoresStopsTheCameraAndHidesTheHud()
         {
+            var prefs = NewPrefsFile();
+            PlayerPrefs.UseFile(prefs);
             HPlayerPrefs.SetInt(HApi.Gameplay.BestScoreKey, 2);
             HPlayerPrefs.SetInt(ScoreIndicator.LifeTimePlayerScoreSaveKey, 5);
             StartRun();
@@ -75,6 +77,10 @@ namespace KittySlinger.Tests
             var camera = Scene.Camera.transform.position;
             Assert.Equal(0, Count(PlayerBehaviour.PlayerShoot, () => Hold(30)));
             Assert.Equal(camera, Scene.Camera.transform.position);
+
+            NewProcess(prefs);
+            Launch();
+            Assert.Equal(score, HApi.Gameplay.GetBestScore());
         }
 
         [Fact]

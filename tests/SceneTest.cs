@@ -22,9 +22,15 @@ namespace KittySlinger.Tests
     {
         protected GameScene Scene;
 
-        protected SceneTest()
+        protected SceneTest() { NewProcess(); }
+
+        /// <summary>
+        /// As a new start of the program: nothing left of the last scene.
+        /// </summary>
+        protected static void NewProcess(string prefsFile = null)
         {
             Engine.Clear();
+            if (prefsFile != null) PlayerPrefs.UseFile(prefsFile);
             foreach (var type in typeof(GameplayController).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
             {
                 foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -43,6 +49,8 @@ namespace KittySlinger.Tests
             }
             UnityEngine.Random.InitState(7);
         }
+
+        protected static string NewPrefsFile() => System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".json");
 
         /// <summary>
         /// Builds the scene and runs its first frame; the tutorial counts as passed unless asked.
