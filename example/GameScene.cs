@@ -199,8 +199,9 @@ namespace KittySlinger.Example
             cameraObject.AddComponent<ObstacleSpawner>().Set("_environment", environment.transform).Set("_minTopEdgeOffset", 15f)
                 .Set("_tutorialJetpackCount", 3).Set("_ammo", ammoRefill).Set("_coin", coin).Set("_jetpack", jetpack);
             var wrapper = Object("ObstacleWrapper", cameraObject.transform);
-            wrapper.transform.localPosition = new Vector3(0, -7, 10);
-            wrapper.AddComponent<BoxCollider2D>().size = new Vector2(20, 2);
+            // Its top edge is the bottom of the view.
+            wrapper.transform.localPosition = new Vector3(0, -8, 10);
+            wrapper.AddComponent<BoxCollider2D>().size = new Vector2(20, 6);
             wrapper.AddComponent<ObstacleWrapper>();
 
             // The world singletons.
