@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         [SerializeField] private float _orthographicSize = 5;
 
-        public bool orthographic => true;
         public float orthographicSize { get => _orthographicSize; set => _orthographicSize = value; }
         public float aspect => (float)Screen.width / Screen.height;
 

@@ -293,7 +293,6 @@ namespace UnityEngine
         {
             var copy = new GameObject(source.name, source.transform is RectTransform ? new RectTransform() : new Transform());
             copy.tag = source.tag;
-            copy.layer = source.layer;
             if (!source.activeSelf) copy.SetActive(false);
             map[source] = copy;
             map[source.transform] = copy.transform;

@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 

@@ -31,7 +31,7 @@ namespace UnityEngine
         public RigidbodyType2D bodyType { get; set; }
         public Vector2 velocity { get; set; }
         public float angularVelocity { get; set; }
-        public float mass => 1;
+        private const float Mass = 1;
 
         /// <summary>
         /// That of a solid box the size of the body's collider, or 1 without one.
@@ -43,14 +43,14 @@ namespace UnityEngine
                 var box = GetComponent<BoxCollider2D>();
                 if (box == null) return 1;
                 var size = box.WorldSize;
-                return Math.Max(0.0001f, mass * (size.x * size.x + size.y * size.y) / 12f);
+                return Math.Max(0.0001f, Mass * (size.x * size.x + size.y * size.y) / 12f);
             }
         }
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
             if (bodyType != RigidbodyType2D.Dynamic) return;
-            if (mode == ForceMode2D.Impulse) velocity += force / mass;
+            if (mode == ForceMode2D.Impulse) velocity += force / Mass;
             else _force += force;
         }
 
@@ -65,7 +65,7 @@ namespace UnityEngine
         {
             if (bodyType == RigidbodyType2D.Dynamic)
             {
-                velocity += _force / mass * dt;
+                velocity += _force / Mass * dt;
                 angularVelocity += _torque / inertia * (float)(180 / Math.PI) * dt;
                 transform.position += (Vector3)(velocity * dt);
                 transform.rotation = transform.rotation * Quaternion.Euler(0, 0, angularVelocity * dt);
