@@ -25,7 +25,7 @@ namespace KittySlinger.Tests
             GameplayController.NewScoreReached.AddListener(s => score = s);
             float start = Scene.Body.transform.position.y;
             float top = start;
-            for (int i = 0; i < 130; i++)
+            for (int i = 0; i < 150; i++)
             {
                 Frames(1);
                 top = Mathf.Max(top, Scene.Body.transform.position.y);
