@@ -124,8 +124,6 @@ namespace KittySlinger.Tests
 
         protected bool AmmoPanelShown => ((Transform)Scene.Ammo.Get("_fullAmmoSet")).gameObject.activeSelf;
 
-        protected static T[] All<T>(Transform parent) => parent.GetComponentsInChildren<T>();
-
         protected static Bullet[] Bullets() =>
             GameObject.FindGameObjectsWithTag("Untagged").Select(o => o.GetComponent<Bullet>()).Where(b => b != null).ToArray();
 

@@ -61,7 +61,7 @@ namespace KittySlinger.Tests
         public void ActivatingASkinRebuildsTheCatWithItsSpriteBulletsSoundsAndClip()
         {
             Launch();
-            HApi.Economy.SetActiveCustomizationItem(new CalsaLio.API.CustomizationID("Skins", "1"));
+            HApi.Economy.SetActiveCustomizationItem(new CustomizationID("Skins", "1"));
             Frames(1);
             Tap();
 
@@ -92,7 +92,7 @@ namespace KittySlinger.Tests
         public void AnUnknownSkinFallsBackToTheDefault(string id)
         {
             StartRun();
-            HApi.Economy.SetActiveCustomizationItem(new CalsaLio.API.CustomizationID("Skins", id));
+            HApi.Economy.SetActiveCustomizationItem(new CustomizationID("Skins", id));
             Frames(1);
 
             Assert.Equal("Tabby", Scene.Body.GetComponent<SpriteRenderer>().sprite.name);

@@ -8,9 +8,7 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        Loop = 2
     }
 
     public sealed class AnimationClip : Object

@@ -18,8 +18,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>
         /// A RectTransform among the types takes the place of the plain Transform.
         /// </summary>

@@ -10,7 +10,6 @@ namespace UnityEngine
     public enum RigidbodyType2D
     {
         Dynamic,
-        Kinematic,
         Static
     }
 

@@ -15,7 +15,7 @@ namespace UnityEngine
         public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
         public Vector3 localScale { get => _localScale; set => _localScale = value; }
 
-        public Transform parent { get => _parent; set => SetParent(value); }
+        public Transform parent => _parent;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
@@ -49,8 +49,6 @@ namespace UnityEngine
         }
 
         private static float Divide(float a, float b) => b == 0 ? 0 : a / b;
-
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
