@@ -250,14 +250,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// After Update: those that waited a frame or their seconds; at the end of the frame:
-        /// those that waited for it. None resumes in the frame it last ran.
+        /// After Update: those that waited a frame or their seconds, but none in the frame it last
+        /// ran; at the end of the frame: those that waited for it.
         /// </summary>
         private static void ResumeCoroutines(bool endOfFrame)
         {
             foreach (var r in _coroutines.ToArray())
             {
-                if (r.done || r.owner.destroyed || r.frame == Time.frameCount) continue;
+                if (r.done || r.owner.destroyed || (!endOfFrame && r.frame == Time.frameCount)) continue;
                 if ((r.wait is WaitForEndOfFrame) != endOfFrame) continue;
                 if (r.wait is WaitForSeconds && Time.time < r.resumeAt) continue;
                 Step(r);
