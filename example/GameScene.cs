@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 using CalsaLio.Config;
@@ -43,6 +44,20 @@ namespace KittySlinger.Example
         public ChunkPresetsHolder Chunks;
         public SkinData[] SkinData;
         public GameObject LetterPrefab;
+
+        /// <summary>
+        /// Full rounds on the ammo panel, counted whether or not the panel shows.
+        /// </summary>
+        public int FullAmmoSlots
+        {
+            get
+            {
+                var full = (Transform)Ammo.Get("_fullAmmoSet");
+                return Enumerable.Range(0, full.childCount).Count(i => full.GetChild(i).localScale.x > 0.999f);
+            }
+        }
+
+        public bool AmmoPanelShown => ((Transform)Ammo.Get("_fullAmmoSet")).gameObject.activeSelf;
 
         public static string ConfigDirectory => Path.Combine(AppContext.BaseDirectory, "Configs");
 

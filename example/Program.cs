@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Linq;
 using CalsaLio.API;
 using UnityEngine;
 
@@ -130,10 +129,7 @@ namespace KittySlinger.Example
 
         private static void PrintStatus()
         {
-            var full = (Transform)_scene.Ammo.Get("_fullAmmoSet");
-            var ammo = full.gameObject.activeSelf
-                ? Enumerable.Range(0, full.childCount).Count(i => full.GetChild(i).localScale.x > 0.999f).ToString()
-                : "hidden";
+            var ammo = _scene.AmmoPanelShown ? _scene.FullAmmoSlots.ToString() : "hidden";
             Console.WriteLine($"t={Time.unscaledTime:F2} state={_state} score={_score} best={HApi.Gameplay.GetBestScore()} " +
                               $"ammo={ammo} coins={HApi.Economy.SoftCurrency} height={_scene.Body.transform.position.y:F1} " +
                               $"timescale={Time.timeScale:F2}");

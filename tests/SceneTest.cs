@@ -116,13 +116,9 @@ namespace KittySlinger.Tests
 
         protected void SetClip(int rounds) { Scene.Player.Set("_currentClipSize", rounds); }
 
-        protected int ShownAmmo()
-        {
-            var full = (Transform)Scene.Ammo.Get("_fullAmmoSet");
-            return Enumerable.Range(0, full.childCount).Count(i => full.GetChild(i).localScale.x > 0.999f);
-        }
+        protected int ShownAmmo() => Scene.FullAmmoSlots;
 
-        protected bool AmmoPanelShown => ((Transform)Scene.Ammo.Get("_fullAmmoSet")).gameObject.activeSelf;
+        protected bool AmmoPanelShown => Scene.AmmoPanelShown;
 
         protected static Bullet[] Bullets() =>
             GameObject.FindGameObjectsWithTag("Untagged").Select(o => o.GetComponent<Bullet>()).Where(b => b != null).ToArray();

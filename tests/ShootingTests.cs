@@ -59,11 +59,10 @@ namespace KittySlinger.Tests
             StartRun();
             SetClip(4);
             ShootAt(30);
-            var panel = ((Transform)Scene.Ammo.Get("_fullAmmoSet")).gameObject;
             var shown = Enumerable.Range(0, 40).Select(_ =>
             {
                 Engine.RunFrame();
-                return panel.activeSelf;
+                return AmmoPanelShown;
             }).ToArray();
 
             Assert.Contains(true, shown);
