@@ -16,7 +16,6 @@ namespace DG.Tweening
         internal float duration;
         internal float elapsed;
         internal bool unscaled;
-        internal bool nested;
         internal bool started;
         internal bool completed;
         internal bool killed;
@@ -113,7 +112,7 @@ namespace DG.Tweening
 
         private Sequence Insert(float at, Tween tween)
         {
-            tween.nested = true;
+            // From here on the sequence moves it.
             TweenManager.Remove(tween);
             _items.Add((at, tween));
             duration = Math.Max(duration, at + tween.duration);
@@ -147,7 +146,7 @@ namespace DG.Tweening
         {
             foreach (var tween in _active.ToArray())
             {
-                if (tween.killed || tween.nested) continue;
+                if (tween.killed) continue;
                 if (tween.TargetDestroyed) tween.killed = true;
                 else tween.Goto(tween.elapsed + (tween.unscaled ? unscaledDelta : scaledDelta));
                 if (tween.completed) tween.killed = true;
