@@ -203,7 +203,6 @@ namespace UnityEngine
             _toDestroy.Clear();
             _objects.RemoveAll(o => o.destroyed);
             _components.RemoveAll(c => c.destroyed);
-            _coroutines.RemoveAll(r => r.done || r.owner.destroyed);
         }
 
         private static void DestroyTree(GameObject go)
@@ -262,7 +261,7 @@ namespace UnityEngine
                 if (r.wait is WaitForSeconds && Time.time < r.resumeAt) continue;
                 Step(r);
             }
-            _coroutines.RemoveAll(r => r.done);
+            _coroutines.RemoveAll(r => r.done || r.owner.destroyed);
         }
 
         /// <summary>
