@@ -44,6 +44,19 @@ namespace KittySlinger.Tests
         }
 
         [Fact]
+        public void TheHandShownAgainWhileItStillFadesOutFadesInAndPlays()
+        {
+            // The kick-off tap starts the hand's fade-out, which runs for 18 frames.
+            StartRun(firstLaunch: true);
+            Aim(20);
+            Frames(30);
+
+            Assert.True(Scene.Tutorial.gameObject.activeSelf);
+            Assert.Equal(1, Scene.Tutorial.GetComponent<UnityEngine.UI.Image>().color.a);
+            Assert.True(Scene.Tutorial.GetComponent<Animation>().isPlaying);
+        }
+
+        [Fact]
         public void TheFifthGroupOfATutorialRunIsALineOfJetpacks()
         {
             StartRun(firstLaunch: true);

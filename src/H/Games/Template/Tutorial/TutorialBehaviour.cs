@@ -39,14 +39,13 @@ namespace H.Games.Template.Tutorial
         }
 
         /// <summary>
-        /// Adding 1 to alpha saturates to fully opaque when the value is clamped, whatever the
-        /// starting alpha.
+        /// Sets alpha to fully opaque, whatever the starting alpha.
         /// </summary>
         private void ResetGraphicAlpha()
         {
             foreach (var graphic in tutorialComponents)
             {
-                graphic.color += new Color(0, 0, 0, 1);
+                graphic.color = new Color(graphic.color.r, graphic.color.g, graphic.color.b, 1);
             }
         }
 
@@ -84,12 +83,14 @@ namespace H.Games.Template.Tutorial
         }
 
         /// <summary>
-        /// Completes and kills any fade in progress, so a new fade never overlaps an old one.
+        /// Completes and kills any fade in progress, so a new fade never overlaps an old one; a
+        /// fade-in then starts from full alpha, even after a cut-short fade-out.
         /// SetUpdate(true) runs it on unscaled time, so it still works while timeScale is zero.
         /// </summary>
         private void Fade(bool fadeIn, TweenCallback onComplete = null)
         {
             fadeSequence.Kill(true);
+            if (fadeIn) ResetGraphicAlpha();
             fadeSequence = DOTween.Sequence();
             fadeSequence.SetUpdate(true);
             foreach (var graphic in tutorialComponents)
@@ -104,9 +105,12 @@ namespace H.Games.Template.Tutorial
             fadeSequence.Play();
         }
 
+        /// <summary>
+        /// A fade-out completed by a later fade-in leaves the hand shown.
+        /// </summary>
         private void Deactivate()
         {
-            gameObject.SetActive(false);
+            if (!isActive) gameObject.SetActive(false);
         }
 
         private void Play()
