@@ -42,6 +42,21 @@ namespace KittySlinger.Tests
         }
 
         [Fact]
+        public void ARefillTheCatTookIsNotTakenAgainByTheGhostThatWrapsOntoIt()
+        {
+            StartRun();
+            SetClip(2);
+            Scene.Body.transform.position = new Vector3(3.3f, Scene.Camera.transform.position.y, 0);
+            Scene.Body.Velocity = Vector2.zero;
+            DropOnCat(Spawner, "_ammo");
+            Frames(1);
+            Scene.Body.transform.position = new Vector3(3.35f, Scene.Camera.transform.position.y, 0);
+            Frames(2);
+
+            Assert.Equal(6, (int)Scene.Player.Get("_currentClipSize"));
+        }
+
+        [Fact]
         public void AJetpackFliesStraightWithFlamesAndShakeWhileShotsAreBlocked()
         {
             StartRun();

@@ -94,8 +94,9 @@ namespace KittySlinger
             }
 
             var ammoRefillScript = other.GetComponent<AmmoRefill>();
-            if (ammoRefillScript != null)
+            if (ammoRefillScript != null && !ammoRefillScript.Consumed)
             {
+                ammoRefillScript.Consumed = true;
                 GameplayController.BonusAmmo();
                 ammoRefillScript.Disappear();
             }
