@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using CalsaLio.Utils;
 using UnityEngine;
@@ -11,22 +12,21 @@ public static class ListExtensions {
      /// </summary>
      public static void Shuffle<T>(this IList<T> list)  
      {  
-         RNGCryptoServiceProvider provider = new RNGCryptoServiceProvider();
+         using RNGCryptoServiceProvider provider = new RNGCryptoServiceProvider();
   
          int n = list.Count;  
          
          while (n > 1) 
          {  
   
-             byte[] box = new byte[1];
+             byte[] box = new byte[4];
   
-             // Rejects bytes at or above the largest multiple of n that fits in a byte, so % n is
-             // unbiased. For n=10 that is 250, so 250–255 are redrawn. Lists longer than 255 make
-             // the limit 0 and loop forever.
+             // Rejects draws at or above the largest multiple of n that fits in a uint, so % n is
+             // unbiased.
              do provider.GetBytes(box); 
-             while (!(box[0] < n * (byte.MaxValue / n)));
+             while (!(BitConverter.ToUInt32(box, 0) < n * (uint.MaxValue / n)));
              
-             int k = (box[0] % n);  
+             int k = (int)(BitConverter.ToUInt32(box, 0) % n);  
              n--;  
              T value = list[k];  
              list[k] = list[n];  

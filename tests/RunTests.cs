@@ -57,6 +57,14 @@ namespace KittySlinger.Tests
         }
 
         [Fact]
+        public void TheChunkShuffleEndsOnListsOfMoreThan255AndKeepsEveryItem()
+        {
+            var list = Enumerable.Range(0, 300).ToList();
+            Assert.True(System.Threading.Tasks.Task.Run(() => list.Shuffle()).Wait(5000));
+            Assert.Equal(Enumerable.Range(0, 300), list.OrderBy(i => i));
+        }
+
+        [Fact]
         public void AFallEndsTheRunSavesTheScoresStopsTheCameraAndHidesTheHud()
         {
             var prefs = NewPrefsFile();
