@@ -26,6 +26,19 @@ namespace KittySlinger.Tests
             Assert.True(coin == null);
         }
 
+        [Fact]
+        public void ACoinSpinsAtItsSetSpeedHoweverLongItHangs()
+        {
+            StartRun();
+            var coin = DropOnCat(Spawner, "_coin", new Vector3(-2.5f, 8, 0));
+            double Angle() => System.Math.Atan2(coin.transform.up.y, coin.transform.up.x) * 180 / System.Math.PI;
+            Frames(120);
+            double before = Angle();
+            Frames(60);
+
+            Assert.Equal(30, Angle() - before, 0);
+        }
+
         [Theory]
         [InlineData(2, 6)]
         [InlineData(8, 10)]

@@ -17,9 +17,7 @@ namespace KittySlinger
         private void Update()
         {
             _timer += Time.deltaTime;
-            // Multiplying by the elapsed time makes the spin speed grow steadily the longer the
-            // object exists.
-            transform.Rotate(Vector3.forward * _rotationSpeed * _timer * Time.deltaTime);
+            transform.Rotate(Vector3.forward * _rotationSpeed * Time.deltaTime);
         }
     }
 
