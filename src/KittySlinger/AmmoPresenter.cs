@@ -23,6 +23,7 @@ namespace KittySlinger
 		private Sequence _animationSequence;
 
 		private bool _blinking;
+		private IEnumerator<WaitForSeconds> _blinkingRoutine;
 
 		void Start()
 		{
@@ -95,12 +96,12 @@ namespace KittySlinger
 			if (toggle && !_blinking)
 			{
 				_blinking = true;
-				StartCoroutine(Blinking());
+				StartCoroutine(_blinkingRoutine = Blinking());
 			}
 			else if (!toggle && _blinking)
 			{
 				_blinking = false;
-				StopCoroutine(Blinking());
+				StopCoroutine(_blinkingRoutine);
 				TogglePanel(true);
 			}
 		}

@@ -23,6 +23,7 @@ namespace KittySlinger
             var spriteRenderer = _backgroundTheme.GetComponent<SpriteRenderer>();
             var spriteSize = spriteRenderer.sprite.bounds.size;
             _worldHeight = Camera.main.orthographicSize * 2;
+            _lastCameraPosition = transform.position;
 
             // Scales the sprite to a bit over 1.2 screen heights, so copies spaced 1.2 screen
             // heights apart overlap slightly without gaps.
@@ -58,8 +59,8 @@ namespace KittySlinger
 
         private void FixedUpdate()
         {
-            // Camera movement since the last step; on the first step this is measured from the
-            // origin.
+            // Camera movement since the last step; on the first step this is measured from where
+            // the camera woke.
             var parallaxVector = _lastCameraPosition - transform.position;
 
             foreach (var background in _backgrounds)

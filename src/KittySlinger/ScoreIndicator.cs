@@ -41,6 +41,7 @@ namespace KittySlinger
         private void OnGameRestart()
         {
             _indicators.ForEach(Destroy);
+            _indicators.Clear();
         }
 
         private void OnGameContinueAfterAd(int score) { InitializeIndicators(score); }
