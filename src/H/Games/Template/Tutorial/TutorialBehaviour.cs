@@ -34,7 +34,6 @@ namespace H.Games.Template.Tutorial
         /// </summary>
         private void OnEnable()
         {
-            ResetGraphicAlpha();
             SetHandActive(true);
         }
 
