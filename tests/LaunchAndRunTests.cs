@@ -8,7 +8,7 @@ using Xunit;
 namespace KittySlinger.Tests
 {
     /// <summary>
-    /// Jobs 1 and 2: the launch and the first tap.
+    /// The launch and the first tap.
     /// </summary>
     public class LaunchAndRunTests : SceneTest
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace KittySlinger.Tests
 {
     /// <summary>
-    /// Jobs 6 to 9: coins, ammo refills, jetpacks and the screen wrap.
+    /// Coins, ammo refills, jetpacks and the screen wrap.
     /// </summary>
     public class PickupTests : SceneTest
     {

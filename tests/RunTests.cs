@@ -8,7 +8,7 @@ using Xunit;
 namespace KittySlinger.Tests
 {
     /// <summary>
-    /// Jobs 5 and 11 to 13: the score, the fall, the continue, and the pause.
+    /// The score, the fall, the continue, and the pause.
     /// </summary>
     public class RunTests : SceneTest
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace KittySlinger.Tests
 {
     /// <summary>
-    /// Jobs 3, 4 and 16: shots, the empty clip and infinite ammo.
+    /// Shots, the empty clip and infinite ammo.
     /// </summary>
     public class ShootingTests : SceneTest
     {

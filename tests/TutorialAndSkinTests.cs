@@ -8,7 +8,7 @@ using Xunit;
 namespace KittySlinger.Tests
 {
     /// <summary>
-    /// Jobs 14, 15 and 17: the tutorial, the skins and the word event's letter.
+    /// The tutorial, the skins and the word event's letter.
     /// </summary>
     public class TutorialAndSkinTests : SceneTest
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace KittySlinger.Tests
 {
     /// <summary>
-    /// Jobs 10 and 18 to 21: bullets, the camera and world, touch input, the info window and the
+    /// Bullets, the camera and world, touch input, the info window and the
     /// sounds; with the perfect-shot window and the fall line they rest on.
     /// </summary>
     public class WorldTests : SceneTest
