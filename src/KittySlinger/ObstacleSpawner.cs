@@ -4,8 +4,7 @@ using CalsaLio.API;
 using CalsaLio.Utils;
 using CalsaLio.Utils.MinMaxRange;
 using UnityEngine;
-using Random = System.Random;
-using Range = UnityEngine.Random;
+using Random = UnityEngine.Random;
 using PlayerPrefs = CalsaLio.Utils.PlayerPrefs.HPlayerPrefs;
 
 namespace KittySlinger
@@ -132,9 +131,7 @@ namespace KittySlinger
 
         private void Update()
         {
-            float distance = transform.position.y;
-
-            if (_currentTopEdge - distance < _minTopEdgeOffset)
+            if (_currentTopEdge - transform.position.y < _minTopEdgeOffset)
             {
                 PlaceNewGroup();
             }
@@ -163,7 +160,6 @@ namespace KittySlinger
 
 
             ChunkScheme scheme = _schemeQueue.Dequeue();
-            Vector3 topEdge = new Vector3(0, _currentTopEdge, 0);
 
 
             float horizontalSize = HSingleton<WorldUtils>.Instance.GetWidth() * 0.8f;
@@ -180,11 +176,11 @@ namespace KittySlinger
 
 
             // Random jetpacks never spawn during the tutorial.
-            bool spawnJetpack = Range.Range(0f, 1f) < _jetpackProbability && !_isInTutorial;
+            bool spawnJetpack = Random.Range(0f, 1f) < _jetpackProbability && !_isInTutorial;
 
 
             // Ammo is forced once _maxChunksWithoutAmmoRefill chunks in a row had none.
-            bool ammoRefill = Range.Range(0f, 1f) < _ammoRefillProbability || (_chunksWithoutAmmoRefill >= _maxChunksWithoutAmmoRefill);
+            bool ammoRefill = Random.Range(0f, 1f) < _ammoRefillProbability || (_chunksWithoutAmmoRefill >= _maxChunksWithoutAmmoRefill);
 
             GameObject letterObject;
             int letterIndex = TryToGetLetterIndex(out letterObject, scheme.CollectablePositions.Length);
@@ -194,11 +190,11 @@ namespace KittySlinger
             // Unity's int Range excludes the maximum, so the last position never gets ammo or a
             // jetpack. With one position, Range(0,0) returns 0.
             int ammoIndex = ammoRefill
-                ? Range.Range(0, scheme.CollectablePositions.Length - 1)
+                ? Random.Range(0, scheme.CollectablePositions.Length - 1)
                 : -1;
 
             int jetpackIndex = spawnJetpack
-                ? Range.Range(0, scheme.CollectablePositions.Length - 1)
+                ? Random.Range(0, scheme.CollectablePositions.Length - 1)
                 : -1;
             
             
@@ -207,7 +203,7 @@ namespace KittySlinger
             {
                 // Grid cells are 1-based; each row adds one world unit of height.
                 Vector3 collectablePosition = new Vector3(horizontalStart + (cell.x - 1) * horizontalOffset,
-                    topEdge.y + (cell.y - 1), 0);
+                    _currentTopEdge + (cell.y - 1), 0);
                 
                 
                 GameObject currentObject = _coin;
@@ -239,8 +235,6 @@ namespace KittySlinger
 
         private void PlaceJetpackLine()
         {
-            Vector3 topEdge = new Vector3(0, _currentTopEdge, 0);
-
             float horizontalSize = HSingleton<WorldUtils>.Instance.GetWidth() * 0.8f;
 
             float horizontalStart = -horizontalSize / 2f;
@@ -250,7 +244,7 @@ namespace KittySlinger
 
             for (int i = 0; i < _tutorialJetpackCount; i++)
             {
-                Vector3 position = new Vector3(horizontalStart + i * horizontalOffset, topEdge.y, 0);
+                Vector3 position = new Vector3(horizontalStart + i * horizontalOffset, _currentTopEdge, 0);
                 Instantiate(_jetpack, position, Quaternion.identity, _environment);
             }
 
@@ -283,7 +277,7 @@ namespace KittySlinger
             if (!result)
                 return -1;
 
-            return Range.Range(0, chunkSize - 1);
+            return Random.Range(0, chunkSize - 1);
         }
     }
 }

@@ -329,9 +329,8 @@ namespace KittySlinger
             // One is added so every pickup gives at least one shot, e.g. 0.3 of a 10-round clip
             // refills 4.
             int refillAmout = (int)(_world.AmmoRefillPercentage * _movement.ClipSize) + 1;
-            var pomoje = _currentClipSize + refillAmout;
             // The clip never goes above ClipSize.
-            _currentClipSize = Mathf.Clamp(pomoje, 0, _movement.ClipSize);
+            _currentClipSize = Mathf.Clamp(_currentClipSize + refillAmout, 0, _movement.ClipSize);
             _ammoPresenter.RefillAmmo(_currentClipSize);
             _ammoPresenter.ToggleBlinking(_currentClipSize <= 3);
             

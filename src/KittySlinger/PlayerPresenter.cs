@@ -182,10 +182,8 @@ namespace KittySlinger
         public bool DidFallDown()
         {
             var playerPosition = transform.position;
-            // This holds the full height despite the name; halving it on the next line gives the
-            // top edge.
-            var rectHalfHeight = _boxCollider.size.y;
-            var topPoint = new Vector3(playerPosition.x, playerPosition.y + rectHalfHeight / 2, playerPosition.z);
+            var rectHeight = _boxCollider.size.y;
+            var topPoint = new Vector3(playerPosition.x, playerPosition.y + rectHeight / 2, playerPosition.z);
 
             // Counts as fallen only once the top edge of the box is below the bottom of the camera
             // view.
