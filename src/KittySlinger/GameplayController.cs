@@ -275,10 +275,10 @@ namespace KittySlinger
         {
             HApi.Gameplay.LoseGame(null);
             
-            PlayerPrefs.SetInt("CalsaLio.Game.Custom.LastScore", _currentScore);
+            PlayerPrefs.SetInt(ScoreIndicator.LastScoreSaveKey, _currentScore);
 
-            int allTimeScore = PlayerPrefs.GetInt("CalsaLio.Game.Custom.AllTimeScore");
-            PlayerPrefs.SetInt("CalsaLio.Game.Custom.AllTimeScore", allTimeScore + _currentScore);
+            int allTimeScore = PlayerPrefs.GetInt(ScoreIndicator.LifeTimePlayerScoreSaveKey);
+            PlayerPrefs.SetInt(ScoreIndicator.LifeTimePlayerScoreSaveKey, allTimeScore + _currentScore);
 
 
             _gameLost = true;

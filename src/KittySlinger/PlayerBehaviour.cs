@@ -263,7 +263,7 @@ namespace KittySlinger
                         {
                             _isInTutorial = false;
                             // Stored so the tutorial is not shown again on later launches.
-                            HPlayerPrefs.SetBool("CalsaLio.Gameplay.TutorialPassed", true);
+                            HPlayerPrefs.SetBool(GameplayController.TutorialPassedKey, true);
                             Time.timeScale = 1;
                             Time.fixedDeltaTime = 0.02f * Time.timeScale;
                         }

@@ -17,7 +17,7 @@ namespace KittySlinger
         [SerializeField] private float _endShootTime;
         [SerializeField] private float _backToFormTime;
         
-        private readonly Vector3 _baseScale = new Vector3(1, 1, 1);
+        private readonly Vector3 _baseScale = Vector3.one;
         
 
         private void Start() { PlayerBehaviour.PlayerShoot.AddListener(OnPlayerShoot); }
